@@ -149,9 +149,8 @@ namespace WebTV
 			{
 				if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\SoftCollection Web TV")) { Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\SoftCollection Web TV"); }
 
-				// No overwrite flag is passed, so exporting onto an existing file throws and is
-				// silently ignored.
-				File.Copy(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\SoftCollection Web TV\ChannelsAndStations.lst", fileName);
+				// An existing file is overwritten; the caller's dialog has asked before.
+				File.Copy(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\SoftCollection Web TV\ChannelsAndStations.lst", fileName, true);
 			}
 			catch { }
 		}
