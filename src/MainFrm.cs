@@ -142,7 +142,8 @@ namespace WebTV
             {
                 if (openFileDialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    mChannelOrStationTablePointer.Import(openFileDialog.FileName);
+                    if (!mChannelOrStationTablePointer.Import(openFileDialog.FileName))
+                        new ErrorMessageForm("* Import failed: " + openFileDialog.FileName);
                     ShowChannelsAndStations();
                 }
             }
@@ -153,8 +154,8 @@ namespace WebTV
             // The dialog asks before an existing file is replaced.
             using (SaveFileDialog saveFileDialog = new SaveFileDialog())
             {
-                if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
-                    mChannelOrStationTablePointer.Export(saveFileDialog.FileName);
+                if (saveFileDialog.ShowDialog(this) == DialogResult.OK && !mChannelOrStationTablePointer.Export(saveFileDialog.FileName))
+                    new ErrorMessageForm("* Export failed: " + saveFileDialog.FileName);
             }
         }
 

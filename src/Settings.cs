@@ -45,6 +45,7 @@ namespace WebTV
                 // Left and Top are stored as DWORDs, and the int cast needs them to stay that
                 // type. Absent values give 0,0.
                 LocationValue = new Point((int)regKey.GetValue("Left", 0), (int)regKey.GetValue("Top", 0));
+                regKey.Close();
 
                 return (LocationValue);
             }
@@ -55,6 +56,7 @@ namespace WebTV
                 RegistryKey regKey = Registry.CurrentUser.OpenSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct, true);
                 regKey.SetValue("Left", LocationValue.X);
                 regKey.SetValue("Top", LocationValue.Y);
+                regKey.Close();
             }
         }
 
@@ -67,6 +69,7 @@ namespace WebTV
                     regKey = Registry.CurrentUser.CreateSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct);
                 // Defaults to a 352 by 370 window when nothing is stored.
                 SizeValue = new Size((int)regKey.GetValue("Width", 352), (int)regKey.GetValue("Height", 370));
+                regKey.Close();
 
                 return (SizeValue);
             }
@@ -77,6 +80,7 @@ namespace WebTV
                 RegistryKey regKey = Registry.CurrentUser.OpenSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct, true);
                 regKey.SetValue("Width", SizeValue.Width);
                 regKey.SetValue("Height", SizeValue.Height);
+                regKey.Close();
             }
         }
 
@@ -91,6 +95,7 @@ namespace WebTV
                 // string cast needs a string value, and bool.Parse throws on anything it cannot
                 // read as a boolean.
                 VisibleValue = bool.Parse((string)regKey.GetValue("Visible", "True"));
+                regKey.Close();
 
                 return (VisibleValue);
             }
@@ -101,6 +106,7 @@ namespace WebTV
                 RegistryKey regKey = Registry.CurrentUser.OpenSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct, true);
                 // Stored as text so the getter's bool.Parse can read it back.
                 regKey.SetValue("Visible", VisibleValue.ToString());
+                regKey.Close();
             }
         }
 
@@ -112,6 +118,7 @@ namespace WebTV
                 if (regKey == null)
                     regKey = Registry.CurrentUser.CreateSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct);
                 AlwaysOnTopValue = bool.Parse((string)regKey.GetValue("AlwaysOnTop", "True"));
+                regKey.Close();
 
                 return (AlwaysOnTopValue);
             }
@@ -121,6 +128,7 @@ namespace WebTV
 
                 RegistryKey regKey = Registry.CurrentUser.OpenSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct, true);
                 regKey.SetValue("AlwaysOnTop", AlwaysOnTopValue.ToString());
+                regKey.Close();
             }
         }
 
@@ -142,6 +150,8 @@ namespace WebTV
                     regKey1.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath.ToString());
                 else
                     regKey1.DeleteValue(GetAssemblyInfo.AssemblyProduct, false);
+                regKey1.Close();
+                regKey.Close();
 
                 return (RunAtStartupValue);
             }
@@ -151,6 +161,7 @@ namespace WebTV
 
                 RegistryKey regKey = Registry.CurrentUser.OpenSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct, true);
                 regKey.SetValue("RunAtStartup", RunAtStartupValue.ToString());
+                regKey.Close();
 
                 // Same sync as the getter, so the change reaches the Run key at once without
                 // waiting for a read.
@@ -159,6 +170,7 @@ namespace WebTV
                     regKey1.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath.ToString());
                 else
                     regKey1.DeleteValue(GetAssemblyInfo.AssemblyProduct, false);
+                regKey1.Close();
             }
         }
 
@@ -172,6 +184,7 @@ namespace WebTV
                 // Empty string when nothing has been saved. The caller decides the format of the
                 // stored text.
                 FavTVRadioAllValue = (string)regKey.GetValue("FavTVRadioAll", string.Empty);
+                regKey.Close();
 
                 return (FavTVRadioAllValue);
             }
@@ -181,6 +194,7 @@ namespace WebTV
 
                 RegistryKey regKey = Registry.CurrentUser.OpenSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct, true);
                 regKey.SetValue("FavTVRadioAll", FavTVRadioAllValue);
+                regKey.Close();
             }
         }
 
@@ -193,6 +207,7 @@ namespace WebTV
                     regKey = Registry.CurrentUser.CreateSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct);
                 // Empty string when no channel or station has been remembered.
                 ChannelOrStationValue = (string)regKey.GetValue("ChannelOrStation", string.Empty);
+                regKey.Close();
 
                 return (ChannelOrStationValue);
             }
@@ -202,6 +217,7 @@ namespace WebTV
 
                 RegistryKey regKey = Registry.CurrentUser.OpenSubKey("Software\\" + GetAssemblyInfo.AssemblyCompany + "\\" + GetAssemblyInfo.AssemblyProduct, true);
                 regKey.SetValue("ChannelOrStation", ChannelOrStationValue);
+                regKey.Close();
             }
         }
 

@@ -21,13 +21,15 @@ namespace WebTV
 				if (!File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\SoftCollection Web TV\ChannelsAndStations.lst")) { Save(); }
 
 				// Any read or deserialization failure returns false and leaves the existing table
-				// untouched.
-				Stream objStreamFile = File.Open(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\SoftCollection Web TV\ChannelsAndStations.lst", FileMode.Open);
-				DataContractSerializer objSerializer = new DataContractSerializer(typeof(clsChannelOrStationTable));
+				// untouched, and the file is closed all the same.
+				using (Stream objStreamFile = File.Open(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\SoftCollection Web TV\ChannelsAndStations.lst", FileMode.Open))
+				{
+					DataContractSerializer objSerializer = new DataContractSerializer(typeof(clsChannelOrStationTable));
 
-				ChannelOrStationTable = (clsChannelOrStationTable)objSerializer.ReadObject(objStreamFile);
+					ChannelOrStationTable = (clsChannelOrStationTable)objSerializer.ReadObject(objStreamFile);
 
-				objStreamFile.Close();
+					objStreamFile.Close();
+				}
 			}
 			catch { return false; }
 
@@ -73,10 +75,9 @@ namespace WebTV
 					{
 						string Line = SR.ReadLine();
 
-						// A line must split into exactly four non-empty fields, so a stream
-						// address that itself contains ';' makes the line count more than four and
-						// it is skipped.
-						string[] Parts = Line.Split(new char[] {';'});
+						// A line must split into four non-empty fields. The fourth keeps any
+						// further ';', as a stream address may hold one.
+						string[] Parts = Line.Split(new char[] {';'}, 4);
 
 						if (Parts.Length == 4 && !string.IsNullOrEmpty(Parts[0]) && !string.IsNullOrEmpty(Parts[1]) && !string.IsNullOrEmpty(Parts[2]) && !string.IsNullOrEmpty(Parts[3]))
 						{
@@ -129,7 +130,7 @@ namespace WebTV
 			catch { }
 		}
 
-		public void Import(string fileName)
+		public bool Import(string fileName)
 		{
 			try
 			{
@@ -141,9 +142,11 @@ namespace WebTV
 
 				LoadTxt();
 			}
-			catch { }
+			catch { return false; }
+
+			return true;
 		}
-		public void Export(string fileName)
+		public bool Export(string fileName)
 		{
 			try
 			{
@@ -152,7 +155,9 @@ namespace WebTV
 				// An existing file is overwritten; the caller's dialog has asked before.
 				File.Copy(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\SoftCollection Web TV\ChannelsAndStations.lst", fileName, true);
 			}
-			catch { }
+			catch { return false; }
+
+			return true;
 		}
 	}
 }

@@ -217,7 +217,8 @@ public class MainFrmTests : IDisposable
         string fileName = Path.GetTempFileName();
         File.WriteAllText(fileName, "0; Radio; Imported; http://imported\n");
 
-        new clsChannelOrStationTablePointer().Import(fileName);
+        Assert.False(new clsChannelOrStationTablePointer().Import(fileName + ".missing"));
+        Assert.True(new clsChannelOrStationTablePointer().Import(fileName));
 
         Assert.Equal(File.ReadAllText(fileName), File.ReadAllText(ListFile));
         Start();
@@ -230,7 +231,8 @@ public class MainFrmTests : IDisposable
         string fileName = Path.GetTempFileName();
         File.WriteAllText(fileName, "old");
 
-        new clsChannelOrStationTablePointer().Export(fileName);
+        Assert.True(new clsChannelOrStationTablePointer().Export(fileName));
+        Assert.False(new clsChannelOrStationTablePointer().Export(Path.Combine(fileName, "under a file.lst")));
 
         Assert.Equal(File.ReadAllText(ListFile), File.ReadAllText(fileName));
     }

@@ -17,7 +17,7 @@ public class TableTests
     {
         clsChannelOrStationTablePointer pointer = new clsChannelOrStationTablePointer();
         pointer.CreateNew();
-        pointer.ChannelOrStationTable.Add(new clsRowInChannelOrStationTable("TV", "Beta", "http://beta", true));
+        pointer.ChannelOrStationTable.Add(new clsRowInChannelOrStationTable("TV", "Beta", "http://beta;type=mp3", true));
         pointer.ChannelOrStationTable.Add(new clsRowInChannelOrStationTable("Radio", "Alpha", "http://alpha", false));
         return pointer;
     }
@@ -38,12 +38,13 @@ public class TableTests
     [Fact]
     public void LoadTxtSkipsMalformedLinesAndReadsTheFavouriteFlag()
     {
+        Directory.CreateDirectory(Path.GetDirectoryName(MainFrmTests.ListFile));
         File.WriteAllText(MainFrmTests.ListFile, "1; TV; One; http://one\nno fields\n0; Radio; Two\n0; TV; Three; http://a;b\n0;; Four; http://four\n0; Radio; Five; http://five\n");
         clsChannelOrStationTablePointer pointer = new clsChannelOrStationTablePointer();
 
         pointer.LoadTxt();
 
-        Assert.Equal(new[] { "False|Radio|Five|http://five", "True|TV|One|http://one" }, Rows(pointer));
+        Assert.Equal(new[] { "False|Radio|Five|http://five", "True|TV|One|http://one", "False|TV|Three|http://a;b" }, Rows(pointer));
     }
 
     [Fact]
@@ -60,5 +61,10 @@ public class TableTests
 
         Assert.Equal(Rows(pointer), Rows(text));
         Assert.Equal(Rows(pointer), Rows(xml));
+
+        // A file that does not read as the table is closed again, so it can be saved over.
+        File.WriteAllText(MainFrmTests.ListFile, "not a table");
+        Assert.False(xml.Load());
+        Assert.True(pointer.Save());
     }
 }
