@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace WebTV
 {
     /// <summary>
-    /// Lists the problems found in the edit strip, one a line. The constructor shows it modally,
-    /// because its caller keeps no reference.
+    /// Lists the problems found in the edit strip, one a line, or a failed import or export. The
+    /// constructor shows it modally, because its callers keep no reference.
     /// </summary>
     public class ErrorMessageForm : System.Windows.Forms.Form
     {
