@@ -147,7 +147,7 @@ namespace WebTV
                 // already absent.
                 RegistryKey regKey1 = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                 if(RunAtStartupValue)
-                    regKey1.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath.ToString());
+                    regKey1.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath);
                 else
                     regKey1.DeleteValue(GetAssemblyInfo.AssemblyProduct, false);
                 regKey1.Close();
@@ -167,7 +167,7 @@ namespace WebTV
                 // waiting for a read.
                 RegistryKey regKey1 = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                 if(RunAtStartupValue)
-                    regKey1.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath.ToString());
+                    regKey1.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath);
                 else
                     regKey1.DeleteValue(GetAssemblyInfo.AssemblyProduct, false);
                 regKey1.Close();

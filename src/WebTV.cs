@@ -131,7 +131,7 @@ namespace WebTV
             }
             else
             {
-                ErrorMessageForm errorMessageForm = new ErrorMessageForm(errorMessage.ToString());
+                new ErrorMessageForm(errorMessage.ToString());
             }
         }
 
