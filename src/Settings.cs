@@ -145,12 +145,12 @@ namespace WebTV
                 // entry with the current executable path or deletes it, so a moved executable is
                 // picked up at the next read. DeleteValue with false ignores an entry that is
                 // already absent.
-                RegistryKey regKey1 = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                RegistryKey regKeyRun = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                 if(RunAtStartupValue)
-                    regKey1.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath);
+                    regKeyRun.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath);
                 else
-                    regKey1.DeleteValue(GetAssemblyInfo.AssemblyProduct, false);
-                regKey1.Close();
+                    regKeyRun.DeleteValue(GetAssemblyInfo.AssemblyProduct, false);
+                regKeyRun.Close();
                 regKey.Close();
 
                 return (RunAtStartupValue);
@@ -165,12 +165,12 @@ namespace WebTV
 
                 // Same sync as the getter, so the change reaches the Run key at once without
                 // waiting for a read.
-                RegistryKey regKey1 = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                RegistryKey regKeyRun = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                 if(RunAtStartupValue)
-                    regKey1.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath);
+                    regKeyRun.SetValue(GetAssemblyInfo.AssemblyProduct, Application.ExecutablePath);
                 else
-                    regKey1.DeleteValue(GetAssemblyInfo.AssemblyProduct, false);
-                regKey1.Close();
+                    regKeyRun.DeleteValue(GetAssemblyInfo.AssemblyProduct, false);
+                regKeyRun.Close();
             }
         }
 

@@ -365,9 +365,9 @@ namespace WebTV
         {
             clsRowInChannelOrStationTable returnRowInChannelOrStationTable = null;
 
-            foreach (clsRowInChannelOrStationTable temp in mRowsInChannelOrStationTable)
-                if (temp.ChannelOrStationName == rowInChannelOrStationTable.ChannelOrStationName)
-                    returnRowInChannelOrStationTable = temp;
+            foreach (clsRowInChannelOrStationTable row in mRowsInChannelOrStationTable)
+                if (row.ChannelOrStationName == rowInChannelOrStationTable.ChannelOrStationName)
+                    returnRowInChannelOrStationTable = row;
 
             return returnRowInChannelOrStationTable;
         }

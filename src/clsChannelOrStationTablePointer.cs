@@ -115,12 +115,12 @@ namespace WebTV
 								// what LoadTxt would reject.
 								if (!string.IsNullOrEmpty(Row.TVOrRadio) && !string.IsNullOrEmpty(Row.ChannelOrStationName) && !string.IsNullOrEmpty(Row.ChannelOrStationUrl))
 								{
-									string TxtOk = string.Empty;
-									if (Row.IsInFavorites) { TxtOk = "1"; } else { TxtOk = "0"; }
+									string TxtIsInFavorites = string.Empty;
+									if (Row.IsInFavorites) { TxtIsInFavorites = "1"; } else { TxtIsInFavorites = "0"; }
 
 									// The "; " separator leaves a space before each field, which
 									// LoadTxt trims off again.
-									Writer.WriteLine(TxtOk + "; " + Row.TVOrRadio + "; " + Row.ChannelOrStationName + "; " + Row.ChannelOrStationUrl);
+									Writer.WriteLine(TxtIsInFavorites + "; " + Row.TVOrRadio + "; " + Row.ChannelOrStationName + "; " + Row.ChannelOrStationUrl);
 								}
 							}
 						}
