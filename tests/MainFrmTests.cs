@@ -11,8 +11,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs, through MainFrm as Program builds it. Each test starts from a fresh list file and an
-/// empty settings key.
+/// What the user does in the window, through MainFrm as Program builds it. Each test starts from a
+/// fresh list file and an empty settings key.
 /// </summary>
 public class MainFrmTests : IDisposable
 {
